@@ -16,6 +16,8 @@ namespace lorveno
         private static string LogFile="CSLog.txt";
 
         public static int m_paUserDesiredLogLevel = 40000;
+        /// <summary>Where each log line is sent by UDP; the LogHost setting changes it.</summary>
+        public static string LogHost = "255.255.255.255";
 
         static MinLogging()
         {
@@ -57,12 +59,12 @@ namespace lorveno
                         if (str.Length < 512)
                         {
                             byte[] buf = Encoding.ASCII.GetBytes(str);
-                            _client.Send(buf, buf.Length, "255.255.255.255", 6868);
+                            _client.Send(buf, buf.Length, LogHost, 6868);
                         }
                         else
                         {
                             byte[] buf = Encoding.ASCII.GetBytes($"String to long. Length: {str.Length}");
-                            _client.Send(buf, buf.Length, "255.255.255.255", 6868);
+                            _client.Send(buf, buf.Length, LogHost, 6868);
                         }
                     }
                 }

@@ -6,7 +6,6 @@ using System.Diagnostics.Tracing;
 using System.IO;
 using PAClientShared;
 using System.IO.Compression;
-using CredCache;
 using System.Security.Cryptography.X509Certificates;
 using Microsoft.AspNetCore.Server.Kestrel.Core;
 using System.Threading;
@@ -36,7 +35,7 @@ namespace lorveno
         }
         public static void Main(string[] args)
         {
-
+            Logging.Logger = new MinLogging();
             CreateHostBuilder(args).Build().Run();
         }
 

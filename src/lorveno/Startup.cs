@@ -59,6 +59,8 @@ namespace lorveno
                 CoreAppSpecific.AppFolder = "RentaZo";
             }
 
+            MinLogging.LogHost = Configuration.GetValue("LogHost", MinLogging.LogHost);
+
             ClientShared.Instance.ApplicationSpecific = new CoreAppSpecific();
         }
 

@@ -126,7 +126,7 @@ namespace RentaZo.Controllers
             if (record == null)
             {
                 reply.Status.Result = false;
-                reply.Status.ErrorCode = (int)ErrorCodes.FileNotFound;
+                reply.Status.ErrorCode = (int)CircleConstants.ErrocCodes.FileNotFound;
                 reply.Status.Message = "Circle file not found.";
                 return Ok(reply);
             }
@@ -136,7 +136,7 @@ namespace RentaZo.Controllers
             if (!isAvail)
             {
                 reply.Status.Result = true;
-                reply.Status.ErrorCode = (int)ErrorCodes.FileNotDownloadedYetTryLater;
+                reply.Status.ErrorCode = (int)CircleConstants.ErrocCodes.NotAvailableDownloadStarted;
                 reply.Status.Message = "Download started";
                 return Ok(reply);
             }

@@ -172,7 +172,7 @@ public class OpenWebSocket
         }
         catch (Exception ex)
         {
-            EH.StdLogException(m_log, ex);
+            EH.StdLogException(log, ex);
         }
         finally
         {

@@ -1,7 +1,6 @@
 using System;
 using MessagesPCL;
 using AzureCommsStandard;
-using AzureCommsCommon;
 using PAClientShared;
 using ServiceReference1;
 using System.Diagnostics;

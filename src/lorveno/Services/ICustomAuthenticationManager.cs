@@ -1,0 +1,7 @@
+namespace lorveno.Services
+{
+    public interface ICustomAuthenticationManager
+    {
+        bool Authenticate(string appKey, string token);
+    }
+}
