@@ -3,7 +3,9 @@ using Grpc.Core;
 using PAClientShared;
 using RentaZo.Controllers;
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Security.Cryptography;
 using System.Threading.Tasks;
 using static lorveno.CircleConstants;
 
@@ -51,6 +53,11 @@ namespace lorveno.Services
         private static ReturnStatus Fail(ErrocCodes code, string message)
         {
             return new ReturnStatus { Result = false, ErrorCode = (int)code, Message = message };
+        }
+
+        private static ReturnStatus Fail(string message)
+        {
+            return Fail(ErrocCodes.NoError, message);
         }
 
         public static PrivAppHost FindCircle(string circleId, out ReturnStatus status)
@@ -112,7 +119,7 @@ namespace lorveno.Services
                 catch (Exception ex)
                 {
                     EH.StdLogException(log, ex);
-                    status = new ReturnStatus { Result = false, Message = ex.Message };
+                    status = Fail(ex.Message);
                 }
             }
             reply.Descriptor.FindFieldByName("Status").Accessor.SetValue(reply, status);
@@ -146,9 +153,319 @@ namespace lorveno.Services
                 string appKey = context.GetHttpContext().Request.Headers["x-circle-appkey"];
                 if (!TokenService.Authenticate(appKey, request.Token))
                 {
-                    return new ReturnStatus { Result = false, Message = "The token was refused." };
+                    return Fail("The token was refused.");
                 }
                 reply.Token = request.Token;
+                return null;
+            });
+        }
+
+        private const int BackgroundPriority = 0;
+        private const int ForegroundPriority = 1;
+
+        /// <summary>This device's member: the one that created the circle.</summary>
+        private static MemberRecord Me(PrivAppHost host)
+        {
+            return host.GetSettings().Members.First(m => m.ProfileId == host.GetSettings().CreatingProfile);
+        }
+
+        private static ProfileInfo ToProfileInfo(MemberRecord member)
+        {
+            return new ProfileInfo { ProfileId = member.ProfileId, UserName = member.UserName, DisplayName = member.DisplayName };
+        }
+
+        private static DeviceInfo ThisDevice()
+        {
+            var platform = ClientShared.Instance.PlatformSpecificHandler;
+            return new DeviceInfo
+            {
+                DeviceId = PrivAppConfig.DeviceProfileID,
+                DeviceName = platform.GetDeviceIdentifierOfSomeSort(),
+                Platform = (int)platform.GetPlatform(),
+                IsCurrentDevice = true
+            };
+        }
+
+        public override Task<EnumCirclesReply> enumCircles(EnumCirclesRequest request, ServerCallContext context)
+        {
+            return Answer<EnumCirclesReply>(null, null, (none, reply) =>
+            {
+                foreach (var circle in ClientShared.Instance.GetPrivAppHosts().Select(h => h.GetSettings()))
+                {
+                    reply.CircleMeta.Add(new CircleInfo
+                    {
+                        CircleId = circle.AppID,
+                        CircleName = circle.DisplayName,
+                        CircleDescription = circle.Description,
+                        CreatingProfile = circle.CreatingProfile,
+                        CreatingDevice = circle.CreatingDevice
+                    });
+                }
+                return null;
+            });
+        }
+
+        public override Task<CreateCircleReply> createCircle(CreateCircleRequest request, ServerCallContext context)
+        {
+            return Answer<CreateCircleReply>(null, null, (none, reply) =>
+            {
+                if (string.IsNullOrWhiteSpace(request.CircleName))
+                {
+                    return Fail("CircleName is empty.");
+                }
+                reply.CircleId = ClientShared.Instance.CreateCircle(request.CircleName, request.CircleDescription, request.CustomerId, request.CustomerToken).AppID;
+                return null;
+            });
+        }
+
+        public override Task<DeleteCircleReply> deleteCircle(DeleteCircleRequest request, ServerCallContext context)
+        {
+            return Answer<DeleteCircleReply>(request.CircleId, null, (host, reply) =>
+            {
+                host.LeaveCircle();
+                return null;
+            });
+        }
+
+        public override Task<EnumTopicsReply> enumTopics(EnumTopicsRequest request, ServerCallContext context)
+        {
+            return Answer<EnumTopicsReply>(request.CircleId, null, (host, reply) =>
+            {
+                foreach (var topic in host.GetSettings().Topics)
+                {
+                    reply.Topics.Add(new TopicInfo
+                    {
+                        TopicId = topic.TopicId,
+                        TopicName = topic.Name,
+                        TopicDescription = topic.Description,
+                        IsJoined = topic.Joined,
+                        IsPrivate = topic.IsPrivate
+                    });
+                }
+                return null;
+            });
+        }
+
+        public override Task<CreateTopicReply> createTopic(CreateTopicRequest request, ServerCallContext context)
+        {
+            return Answer<CreateTopicReply>(request.CircleId, null, (host, reply) =>
+            {
+                var topic = new TopicRecord
+                {
+                    TopicId = Guid.NewGuid().ToString(),
+                    Name = request.TopicName,
+                    Description = request.TopicDescription,
+                    IsPrivate = request.IsPrivate,
+                    Joined = true,
+                    Key = Convert.ToBase64String(RandomNumberGenerator.GetBytes(32)),
+                    Members = { Me(host).ProfileId }
+                };
+                host.GetSettings().Topics.Add(topic);
+                host.Save();
+                reply.TopicId = topic.TopicId;
+                return null;
+            });
+        }
+
+        public override Task<UpdateTopicReply> updateTopic(UpdateTopicRequest request, ServerCallContext context)
+        {
+            return Answer<UpdateTopicReply>(request.CircleId, request.TopicId, (host, reply) =>
+            {
+                var topic = FindTopic(host, request.TopicId);
+                topic.Name = request.Name;
+                topic.Description = request.Description;
+                host.Save();
+                return null;
+            });
+        }
+
+        /// <summary>Joins or leaves every topic named, or none when one is unknown.</summary>
+        private static Task<T> SetJoined<T>(string circleId, IEnumerable<string> topicIds, bool joined) where T : IMessage, new()
+        {
+            return Answer<T>(circleId, null, (host, reply) =>
+            {
+                var topics = topicIds.Select(id => FindTopic(host, id)).ToList();
+                if (topics.Contains(null))
+                {
+                    return Fail(ErrocCodes.TopicNotFound, "Topic not found.");
+                }
+                topics.ForEach(t => t.Joined = joined);
+                host.Save();
+                return null;
+            });
+        }
+
+        public override Task<JoinTopicReply> joinTopic(JoinTopicRequest request, ServerCallContext context)
+        {
+            return SetJoined<JoinTopicReply>(request.CircleId, request.TopicId, true);
+        }
+
+        public override Task<LeaveTopicReply> leaveTopic(LeaveTopicRequest request, ServerCallContext context)
+        {
+            return SetJoined<LeaveTopicReply>(request.CircleId, request.TopicId, false);
+        }
+
+        /// <summary>Adds the circle's member to the topic, or takes it out.</summary>
+        private static Task<T> SetTopicMember<T>(string circleId, string topicId, string memberId, bool isMember) where T : IMessage, new()
+        {
+            return Answer<T>(circleId, topicId, (host, reply) =>
+            {
+                if (!host.GetSettings().Members.Any(m => m.ProfileId == memberId))
+                {
+                    return Fail(ErrocCodes.MasterProfileNotFound, "Member not found in the circle.");
+                }
+                var members = FindTopic(host, topicId).Members;
+                members.Remove(memberId);
+                if (isMember)
+                {
+                    members.Add(memberId);
+                }
+                host.Save();
+                return null;
+            });
+        }
+
+        public override Task<AddMemberToTopicReply> addMemberToTopic(AddMemberToTopicRequest request, ServerCallContext context)
+        {
+            return SetTopicMember<AddMemberToTopicReply>(request.CircleId, request.TopicId, request.MemberId, true);
+        }
+
+        public override Task<RemoveMemberFromTopicReply> removeMemberFromTopic(RemoveMemberFromTopicRequest request, ServerCallContext context)
+        {
+            return SetTopicMember<RemoveMemberFromTopicReply>(request.CircleId, request.TopicId, request.MemberId, false);
+        }
+
+        public override Task<EnumTopicMembersReply> enumTopicMembers(EnumTopicMembersRequest request, ServerCallContext context)
+        {
+            return Answer<EnumTopicMembersReply>(request.CircleId, request.TopicId, (host, reply) =>
+            {
+                var topic = FindTopic(host, request.TopicId);
+                reply.Profiles.AddRange(host.GetSettings().Members.Where(m => topic.Members.Contains(m.ProfileId)).Select(ToProfileInfo));
+                return null;
+            });
+        }
+
+        public override Task<EnumCircleMembersReply> enumCircleMembers(EnumCircleMembersRequest request, ServerCallContext context)
+        {
+            return Answer<EnumCircleMembersReply>(request.CircleId, null, (host, reply) =>
+            {
+                reply.Profiles.AddRange(host.GetSettings().Members.Select(ToProfileInfo));
+                return null;
+            });
+        }
+
+        public override Task<WhoAmIReply> whoAmI(WhoAmIRequest request, ServerCallContext context)
+        {
+            return Answer<WhoAmIReply>(request.CircleId, null, (host, reply) =>
+            {
+                reply.MemberId = Me(host).ProfileId;
+                reply.Devices.Add(ThisDevice());
+                reply.Locked = Me(host).Locked;
+                return null;
+            });
+        }
+
+        /// <summary>This device is the one device of this device's member.</summary>
+        public override Task<EnumDevicesReply> enumDevices(EnumDevicesRequest request, ServerCallContext context)
+        {
+            return Answer<EnumDevicesReply>(request.CircleId, null, (host, reply) =>
+            {
+                if (string.IsNullOrEmpty(request.ProfileId) || request.ProfileId == Me(host).ProfileId)
+                {
+                    reply.Devices.Add(ThisDevice());
+                }
+                return null;
+            });
+        }
+
+        public override Task<RevokeDeviceReply> revokeDevice(RevokeDeviceRequest request, ServerCallContext context)
+        {
+            return Answer<RevokeDeviceReply>(request.CircleId, null, (host, reply) =>
+            {
+                if (request.DeviceId != PrivAppConfig.DeviceProfileID)
+                {
+                    return Fail("Device not found in the circle.");
+                }
+                host.LeaveCircle();
+                return null;
+            });
+        }
+
+        public override Task<RemoveMemberReply> removeMember(RemoveMemberRequest request, ServerCallContext context)
+        {
+            return Answer<RemoveMemberReply>(request.CircleId, null, (host, reply) =>
+            {
+                if (request.MemberId != Me(host).ProfileId)
+                {
+                    return Fail(ErrocCodes.MasterProfileNotFound, "Member not found in the circle.");
+                }
+                host.LeaveCircle();
+                return null;
+            });
+        }
+
+        public override Task<SetProfilePropertyReply> setProfileProperty(SetProfilePropertyRequest request, ServerCallContext context)
+        {
+            return Answer<SetProfilePropertyReply>(request.CircleId, null, (host, reply) =>
+            {
+                switch (request.PropertyName)
+                {
+                    case nameof(MemberRecord.DisplayName):
+                        Me(host).DisplayName = request.PropertyValue;
+                        break;
+                    case nameof(MemberRecord.UserName):
+                        Me(host).UserName = request.PropertyValue;
+                        break;
+                    default:
+                        return Fail("Unknown profile property " + request.PropertyName);
+                }
+                host.Save();
+                return null;
+            });
+        }
+
+        public override Task<SetUserIdReply> setUserId(SetUserIdRequest request, ServerCallContext context)
+        {
+            return Answer<SetUserIdReply>(null, null, (none, reply) =>
+            {
+                PrivAppConfig.Settings.UserID = request.UserId;
+                PrivAppConfig.Settings.Save();
+                return null;
+            });
+        }
+
+        private static Task<T> SetSyncPriority<T>(string circleId, int priority) where T : IMessage, new()
+        {
+            return Answer<T>(circleId, null, (host, reply) =>
+            {
+                host.GetSettings().SyncPriority = priority;
+                host.Save();
+                return null;
+            });
+        }
+
+        public override Task<ForegroundReply> foreground(ForegroundRequest request, ServerCallContext context)
+        {
+            return SetSyncPriority<ForegroundReply>(request.CircleId, ForegroundPriority);
+        }
+
+        public override Task<BackgroundReply> background(BackgroundRequest request, ServerCallContext context)
+        {
+            return SetSyncPriority<BackgroundReply>(request.CircleId, BackgroundPriority);
+        }
+
+        /// <summary>
+        /// Every file of the circle is on this device, so all of them count as downloaded and
+        /// SyncState stays 0: nothing is left to sync.
+        /// </summary>
+        public override Task<GetSyncStatusReply> getSyncStatus(GetSyncStatusRequest request, ServerCallContext context)
+        {
+            return Answer<GetSyncStatusReply>(request.CircleId, null, (host, reply) =>
+            {
+                var files = host.GetSettings().Files;
+                reply.SyncPriority = host.GetSettings().SyncPriority;
+                reply.PeerFileCountTotal = reply.PeerFileCountDownloaded = files.Count;
+                reply.PeerBytesTotal = reply.PeerBytesDownloaded = files.Sum(f => f.FileSize);
                 return null;
             });
         }
