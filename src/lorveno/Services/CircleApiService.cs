@@ -4,6 +4,7 @@ using PAClientShared;
 using RentaZo.Controllers;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
@@ -467,6 +468,101 @@ namespace lorveno.Services
                 reply.PeerFileCountTotal = reply.PeerFileCountDownloaded = files.Count;
                 reply.PeerBytesTotal = reply.PeerBytesDownloaded = files.Sum(f => f.FileSize);
                 return null;
+            });
+        }
+
+        private static ReturnStatus FileNotFound()
+        {
+            return Fail(ErrocCodes.FileNotFound, "File not found.");
+        }
+
+        private static FileInfo ToFileInfo(FileRecord record)
+        {
+            return new FileInfo
+            {
+                FileName = record.FileName,
+                RevisionNumber = record.RevisionNumber,
+                FileSize = record.FileSize,
+                FmapId = record.FmapID,
+                OwnerId = record.OwnerID,
+                Uploaded = true,
+                Description = record.Description
+            };
+        }
+
+        public override Task<UploadFileReply> uploadFile(UploadFileRequest request, ServerCallContext context)
+        {
+            return Answer<UploadFileReply>(request.CircleId, request.TopicId, (host, reply) =>
+            {
+                var path = host.GetCircleInternalTempForFileName(request.FileName);
+                File.WriteAllBytes(path, request.FileData.ToByteArray());
+                return UploadFileAndDelete(request, path).Result.Status;
+            });
+        }
+
+        public override Task<EnumFilesReply> enumFiles(EnumFilesRequest request, ServerCallContext context)
+        {
+            return Answer<EnumFilesReply>(request.CircleId, request.TopicId, (host, reply) =>
+            {
+                reply.Files.AddRange(host.GetDisplayFileRecordsForChannel(request.TopicId).Select(ToFileInfo));
+                return null;
+            });
+        }
+
+        public override Task<DownloadFileReply> downloadFile(DownloadFileRequest request, ServerCallContext context)
+        {
+            return Answer<DownloadFileReply>(request.CircleId, null, (host, reply) =>
+            {
+                var record = host.GetGlobalFileRecordFromFMAP(request.FmapId);
+                if (record == null)
+                {
+                    return FileNotFound();
+                }
+                var ret = new MessagesPCL.dtoResult();
+                if (!host.EnsureFileAvailableLocally(ret, record, true))
+                {
+                    return new ReturnStatus { Result = true, ErrorCode = (int)ErrocCodes.NotAvailableDownloadStarted, Message = "Download started" };
+                }
+                ret = host.PrepareChannelFileForReadOnlyView(request.FmapId, false, out var filePath, out _);
+                if (!ret.Result)
+                {
+                    return Fail(ret.MessageText);
+                }
+                reply.FileInfo = ToFileInfo(record);
+                reply.FileData = ByteString.CopyFrom(File.ReadAllBytes(filePath));
+                return null;
+            });
+        }
+
+        public override Task<RenameFileReply> renameFile(RenameFileRequest request, ServerCallContext context)
+        {
+            return Answer<RenameFileReply>(request.CircleId, null, (host, reply) =>
+            {
+                var revisions = host.GetSettings().Files.Where(r => r.FmapID == request.FmapId).ToList();
+                if (revisions.Count == 0)
+                {
+                    return FileNotFound();
+                }
+                revisions.ForEach(r => r.FileName = request.NewFilename);
+                host.Save();
+                return null;
+            });
+        }
+
+        public override Task<DeleteFileReply> deleteFile(DeleteFileRequest request, ServerCallContext context)
+        {
+            return Answer<DeleteFileReply>(request.CircleId, null, (host, reply) =>
+            {
+                return host.DeleteFile(request.FmapId) ? null : FileNotFound();
+            });
+        }
+
+        public override Task<EnumRevisionsReply> enumRevisions(EnumRevisionsRequest request, ServerCallContext context)
+        {
+            return Answer<EnumRevisionsReply>(request.CircleId, null, (host, reply) =>
+            {
+                reply.Files.AddRange(host.GetSettings().Files.Where(r => r.FmapID == request.FmapId).OrderBy(r => r.RevisionNumber).Select(ToFileInfo));
+                return reply.Files.Count > 0 ? null : FileNotFound();
             });
         }
     }
