@@ -93,10 +93,13 @@ public class WebSocketController : ControllerBase
             return;
         }
 
+        var caller = lorveno.Utility.InterOp.GetProcessInfoForRemotePort((uint)httpContext.Connection.RemotePort);
         var ws = new OpenWebSocket()
         {
             WebSocket = webSocket,
-            HttpContext = httpContext
+            HttpContext = httpContext,
+            Process = caller.ProcessInfo,
+            User = caller.Owner
         };
 
         await ws.StartListeningCloseEvent(result);

@@ -1,5 +1,7 @@
 using Google.Protobuf;
 using Grpc.Core;
+using lorveno.Utility;
+using MessagesPCL;
 using PAClientShared;
 using RentaZo.Controllers;
 using System;
@@ -563,6 +565,109 @@ namespace lorveno.Services
             {
                 reply.Files.AddRange(host.GetSettings().Files.Where(r => r.FmapID == request.FmapId).OrderBy(r => r.RevisionNumber).Select(ToFileInfo));
                 return reply.Files.Count > 0 ? null : FileNotFound();
+            });
+        }
+
+        private static MessageInfo ToMessageInfo(MessageWithUserID message)
+        {
+            return new MessageInfo
+            {
+                MessageId = message.MessageID,
+                UserId = message.UserID,
+                MessageTimeOffset = message.MessageTimeOffset,
+                Message = message.Message,
+                MessageType = (int)message.MessageType,
+                MessageSubType = message.MessageSubType,
+                Context = message.Context,
+                ObjectPath = message.ObjectPath,
+                Base64Data = message.Base64Data,
+                AdditionalJson = message.AdditionalJson
+            };
+        }
+
+        private static MessageWithUserID FindMessage(PrivAppHost host, string messageId)
+        {
+            return host.GetSettings().Messages.FirstOrDefault(m => m.MessageID == messageId);
+        }
+
+        public override Task<AddMessageReply> addMessage(AddMessageRequest request, ServerCallContext context)
+        {
+            return Answer<AddMessageReply>(request.CircleId, request.TopicId, (host, reply) =>
+            {
+                reply.Message = ToMessageInfo(host.AddMessage(new MessageWithUserID
+                {
+                    UserID = Me(host).ProfileId,
+                    TopicID = request.TopicId,
+                    MessageType = (MessageTypes)request.MessageType,
+                    MessageSubType = request.MessageSubType,
+                    Message = request.Message,
+                    Context = request.Context,
+                    ObjectPath = request.ObjectPath,
+                    Base64Data = request.Base64Data,
+                    AdditionalJson = request.AdditionalJson
+                }));
+                return null;
+            });
+        }
+
+        public override Task<GetMessageReply> getMessage(GetMessageRequest request, ServerCallContext context)
+        {
+            return Answer<GetMessageReply>(request.CircleId, null, (host, reply) =>
+            {
+                var message = FindMessage(host, request.MessageId);
+                if (message == null)
+                {
+                    return Fail("Message not found.");
+                }
+                reply.Message = ToMessageInfo(message);
+                return null;
+            });
+        }
+
+        /// <summary>The topic's messages whose type and subtype pass the filters; an empty filter passes all.</summary>
+        public override Task<GetMessagesReply> getMessages(GetMessagesRequest request, ServerCallContext context)
+        {
+            return Answer<GetMessagesReply>(request.CircleId, request.TopicId, (host, reply) =>
+            {
+                reply.Messages.AddRange(host.GetSettings().Messages
+                    .Where(m => m.TopicID == request.TopicId)
+                    .Where(m => request.MsgTypeFilters.Count == 0 || request.MsgTypeFilters.Contains((int)m.MessageType))
+                    .Where(m => request.SubTypeFilters.Count == 0 || request.SubTypeFilters.Contains(m.MessageSubType))
+                    .Select(ToMessageInfo));
+                return null;
+            });
+        }
+
+        public override Task<DeleteMessageReply> deleteMessage(DeleteMessageRequest request, ServerCallContext context)
+        {
+            return Answer<DeleteMessageReply>(request.CircleId, null, (host, reply) =>
+            {
+                var message = FindMessage(host, request.MessageId);
+                if (message == null)
+                {
+                    return Fail("Message not found.");
+                }
+                host.GetSettings().Messages.Remove(message);
+                host.Save();
+                reply.Message = ToMessageInfo(message);
+                return null;
+            });
+        }
+
+        /// <summary>
+        /// Asks the websocket of the calling program and user to log in at Url, and answers its
+        /// reply as RedirUrl.
+        /// </summary>
+        public override Task<LoginWithCircleReply> loginWithCircle(LoginWithCircleRequest request, ServerCallContext context)
+        {
+            return Answer<LoginWithCircleReply>(null, null, (none, reply) =>
+            {
+                var caller = InterOp.GetProcessInfoForRemotePort((uint)context.GetHttpContext().Connection.RemotePort);
+                if (caller.ProcessInfo != null)
+                {
+                    reply.RedirUrl = WebSocketsManager.SendLoginWithCircle(request.Url, caller.ProcessInfo.MainModule.ModuleName, caller.Owner).Result;
+                }
+                return string.IsNullOrEmpty(reply.RedirUrl) ? Fail(ErrocCodes.CircleTrayNotRunning, "No websocket of the calling program is open.") : null;
             });
         }
     }
