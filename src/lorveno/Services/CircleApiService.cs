@@ -670,5 +670,167 @@ namespace lorveno.Services
                 return string.IsNullOrEmpty(reply.RedirUrl) ? Fail(ErrocCodes.CircleTrayNotRunning, "No websocket of the calling program is open.") : null;
             });
         }
+
+        private const int RAVVerified = 1;
+        private const long InviteLifetimeSecs = 7 * 24 * 3600;
+
+        private static long SecsSince2000(DateTime utc)
+        {
+            return (long)(utc - new DateTime(2000, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
+        }
+
+        private static InviteInfo ToInviteInfo(InviteRecord invite)
+        {
+            return new InviteInfo
+            {
+                InviteId = invite.InviteId,
+                AuthCode = invite.AuthCode,
+                CreatedSecsSince2000 = invite.CreatedSecsSince2000,
+                ExpiresSecsSince2000 = invite.ExpiresSecsSince2000
+            };
+        }
+
+        public override Task<GenInviteReply> genInvite(GenInviteRequest request, ServerCallContext context)
+        {
+            return Answer<GenInviteReply>(request.CircleId, null, (host, reply) =>
+            {
+                var now = SecsSince2000(ClientShared.ServerTime);
+                var invite = new InviteRecord
+                {
+                    InviteId = Guid.NewGuid().ToString(),
+                    AuthCode = RandomNumberGenerator.GetInt32(1000000).ToString("D6"),
+                    IsAddDevice = request.IsAddDevice,
+                    CreatedSecsSince2000 = now,
+                    ExpiresSecsSince2000 = now + InviteLifetimeSecs
+                };
+                host.GetSettings().Invites.Add(invite);
+                host.Save();
+                reply.Invite = ToInviteInfo(invite);
+                return null;
+            });
+        }
+
+        public override Task<EnumInvitesReply> enumInvites(EnumInvitesRequest request, ServerCallContext context)
+        {
+            return Answer<EnumInvitesReply>(request.CircleId, null, (host, reply) =>
+            {
+                var now = SecsSince2000(ClientShared.ServerTime);
+                reply.Invites.AddRange(host.GetSettings().Invites.Where(i => i.ExpiresSecsSince2000 > now).Select(ToInviteInfo));
+                return null;
+            });
+        }
+
+        public override Task<RevokeInviteReply> revokeInvite(RevokeInviteRequest request, ServerCallContext context)
+        {
+            return Answer<RevokeInviteReply>(request.CircleId, null, (host, reply) =>
+            {
+                if (host.GetSettings().Invites.RemoveAll(i => i.InviteId == request.InviteId) == 0)
+                {
+                    return Fail("Invite not found.");
+                }
+                host.Save();
+                return null;
+            });
+        }
+
+        /// <summary>
+        /// An open invite of one of this device's circles with its AuthCode is used up, and the
+        /// verification this device made of it is kept in that circle.
+        /// </summary>
+        public override Task<ProcessInviteReply> processInvite(ProcessInviteRequest request, ServerCallContext context)
+        {
+            return Answer<ProcessInviteReply>(null, null, (none, reply) =>
+            {
+                var now = SecsSince2000(ClientShared.ServerTime);
+                foreach (var host in ClientShared.Instance.GetPrivAppHosts())
+                {
+                    lock (host)
+                    {
+                        var invite = host.GetSettings().Invites.FirstOrDefault(i => i.InviteId == request.InviteId);
+                        if (invite == null)
+                        {
+                            continue;
+                        }
+                        if (invite.AuthCode != request.AuthCode || invite.ExpiresSecsSince2000 <= now)
+                        {
+                            return Fail("The invite's AuthCode is wrong or the invite has expired.");
+                        }
+                        var verification = new VerificationRecord
+                        {
+                            RequestAuthVerificationId = Guid.NewGuid().ToString(),
+                            EventTimeSecsSince2000 = now,
+                            Verifier = PrivAppConfig.DeviceProfileID,
+                            Status = RAVVerified,
+                            Details = "Invite " + invite.InviteId + " accepted",
+                            CustomerId = host.GetSettings().CustomerId
+                        };
+                        host.GetSettings().Invites.Remove(invite);
+                        host.GetSettings().Verifications.Add(verification);
+                        host.Save();
+                        reply.RequestAuthVerificationId = verification.RequestAuthVerificationId;
+                        return null;
+                    }
+                }
+                return Fail("Invite not found.");
+            });
+        }
+
+        public override Task<GetRAVStatusReply> getRAVStatus(GetRAVStatusRequest request, ServerCallContext context)
+        {
+            return Answer<GetRAVStatusReply>(null, null, (none, reply) =>
+            {
+                foreach (var host in ClientShared.Instance.GetPrivAppHosts())
+                {
+                    var verification = host.GetSettings().Verifications.FirstOrDefault(v => v.RequestAuthVerificationId == request.RequestAuthVerificationId);
+                    if (verification != null)
+                    {
+                        reply.RequestAuthVerificationId = verification.RequestAuthVerificationId;
+                        reply.EventTimeSecsSince2000 = verification.EventTimeSecsSince2000;
+                        reply.Verifier = verification.Verifier;
+                        reply.RAVStatus = verification.Status;
+                        reply.Details = verification.Details;
+                        reply.CircleId = host.AppID;
+                        reply.CustomerId = verification.CustomerId;
+                        return null;
+                    }
+                }
+                return Fail("Request auth verification not found.");
+            });
+        }
+
+        /// <summary>Locks this device's member; the fresh unlock codes come back encrypted to this device's key.</summary>
+        public override Task<LockUserReply> LockUser(LockUserRequest request, ServerCallContext context)
+        {
+            return Answer<LockUserReply>(request.CircleId, null, (host, reply) =>
+            {
+                if (request.NumberOfCodes < 1)
+                {
+                    return Fail("NumberOfCodes must be at least 1.");
+                }
+                var me = Me(host);
+                me.Locked = true;
+                me.UnlockCodes = Enumerable.Range(0, request.NumberOfCodes).Select(i => RandomNumberGenerator.GetHexString(16)).ToList();
+                host.Save();
+                reply.EncryptedUnlockCodes.AddRange(me.UnlockCodes.Select(code => EncryptionCore.EncryptGenAES(PrivAppConfig.PublicKey, code)));
+                return null;
+            });
+        }
+
+        /// <summary>Exactly the codes of the last LockUser unlock the member.</summary>
+        public override Task<UnlockUserReply> UnlockUser(UnlockUserRequest request, ServerCallContext context)
+        {
+            return Answer<UnlockUserReply>(request.CircleId, null, (host, reply) =>
+            {
+                var me = Me(host);
+                if (!request.UnlockCodes.Order().SequenceEqual(me.UnlockCodes.Order()))
+                {
+                    return Fail("The unlock codes are wrong.");
+                }
+                me.Locked = false;
+                me.UnlockCodes.Clear();
+                host.Save();
+                return null;
+            });
+        }
     }
 }
