@@ -2,6 +2,7 @@ using Google.Protobuf;
 using Grpc.Core;
 using lorveno.Utility;
 using MessagesPCL;
+using Newtonsoft.Json;
 using PAClientShared;
 using RentaZo.Controllers;
 using System;
@@ -9,6 +10,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
+using System.Text;
 using System.Threading.Tasks;
 using static lorveno.CircleConstants;
 
@@ -829,6 +831,306 @@ namespace lorveno.Services
                 me.Locked = false;
                 me.UnlockCodes.Clear();
                 host.Save();
+                return null;
+            });
+        }
+
+        /// <summary>The key/value store of one topic of one circle, in its own file under the data folder.</summary>
+        private static SecureKeyStore KeyStore(PrivAppHost host, string topicId)
+        {
+            return new SecureKeyStore(PrivAppConfig.DataFile("keyvalue." + host.AppID + "." + FindTopic(host, topicId).TopicId));
+        }
+
+        public override Task<AddValueReply> addValue(AddValueRequest request, ServerCallContext context)
+        {
+            return Answer<AddValueReply>(request.CircleId, request.TopicId, (host, reply) =>
+            {
+                KeyStore(host, request.TopicId).AddValue(request.KeyName, request.Value);
+                return null;
+            });
+        }
+
+        public override Task<GetValueReply> getValue(GetValueRequest request, ServerCallContext context)
+        {
+            return Answer<GetValueReply>(request.CircleId, request.TopicId, (host, reply) =>
+            {
+                reply.Value = KeyStore(host, request.TopicId).GetValue(request.KeyName, out var found);
+                return found ? null : Fail("Key not found.");
+            });
+        }
+
+        public override Task<EnumKeysReply> enumKeys(EnumKeysRequest request, ServerCallContext context)
+        {
+            return Answer<EnumKeysReply>(request.CircleId, request.TopicId, (host, reply) =>
+            {
+                reply.Keys.AddRange(KeyStore(host, request.TopicId).GetKeys());
+                return null;
+            });
+        }
+
+        public override Task<DeleteKeyReply> deleteKey(DeleteKeyRequest request, ServerCallContext context)
+        {
+            return Answer<DeleteKeyReply>(request.CircleId, request.TopicId, (host, reply) =>
+            {
+                return KeyStore(host, request.TopicId).DeleteKey(request.KeyName) ? null : Fail("Key not found.");
+            });
+        }
+
+        /// <summary>
+        /// Data sealed with a topic's key holds FileName and Data; a secure file holds CircleId,
+        /// TopicId and the sealed Data.
+        /// </summary>
+        private class SealedData
+        {
+            public string CircleId { get; set; }
+            public string TopicId { get; set; }
+            public string FileName { get; set; }
+            public byte[] Data { get; set; }
+        }
+
+        private const int NonceSize = 12;
+        private const int TagSize = 16;
+
+        /// <summary>AES-GCM with the topic's key: nonce, tag, then the cipher text.</summary>
+        private static byte[] Seal(TopicRecord topic, string fileName, byte[] data)
+        {
+            var plain = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(new SealedData { FileName = fileName, Data = data }));
+            var sealedData = new byte[NonceSize + TagSize + plain.Length];
+            RandomNumberGenerator.Fill(sealedData.AsSpan(0, NonceSize));
+            using var aes = new AesGcm(Convert.FromBase64String(topic.Key), TagSize);
+            aes.Encrypt(sealedData.AsSpan(0, NonceSize), plain, sealedData.AsSpan(NonceSize + TagSize), sealedData.AsSpan(NonceSize, TagSize));
+            return sealedData;
+        }
+
+        /// <summary>Throws unless the data was sealed with this topic's key.</summary>
+        private static SealedData Unseal(TopicRecord topic, byte[] sealedData)
+        {
+            var plain = new byte[sealedData.Length - NonceSize - TagSize];
+            using var aes = new AesGcm(Convert.FromBase64String(topic.Key), TagSize);
+            aes.Decrypt(sealedData.AsSpan(0, NonceSize), sealedData.AsSpan(NonceSize + TagSize), sealedData.AsSpan(NonceSize, TagSize), plain);
+            return JsonConvert.DeserializeObject<SealedData>(Encoding.UTF8.GetString(plain));
+        }
+
+        public override Task<EncryptReply> encrypt(EncryptRequest request, ServerCallContext context)
+        {
+            return Answer<EncryptReply>(request.CircleId, request.TopicId, (host, reply) =>
+            {
+                reply.EncryptedData = Convert.ToBase64String(Seal(FindTopic(host, request.TopicId), request.FileName, Encoding.UTF8.GetBytes(request.ToEncrypt)));
+                return null;
+            });
+        }
+
+        public override Task<DecryptReply> decrypt(DecryptRequest request, ServerCallContext context)
+        {
+            return Answer<DecryptReply>(request.CircleId, request.TopicId, (host, reply) =>
+            {
+                var contents = Unseal(FindTopic(host, request.TopicId), Convert.FromBase64String(request.ToDecrypt));
+                reply.DecryptedData = Encoding.UTF8.GetString(contents.Data);
+                reply.FileName = contents.FileName;
+                return null;
+            });
+        }
+
+        private static string Sign(string privateKey, string data)
+        {
+            using var rsa = RSA.Create();
+            rsa.FromXmlString(privateKey);
+            return Convert.ToBase64String(rsa.SignData(Encoding.UTF8.GetBytes(data), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1));
+        }
+
+        public override Task<GetCirclePublicKeyReply> getCirclePublicKey(GetCirclePublicKeyRequest request, ServerCallContext context)
+        {
+            return Answer<GetCirclePublicKeyReply>(request.CircleId, null, (host, reply) =>
+            {
+                reply.PublicKey = host.GetSettings().PublicKey;
+                return null;
+            });
+        }
+
+        public override Task<SignDataWithCircleKeyReply> signDataWithCircleKey(SignDataWithCircleKeyRequest request, ServerCallContext context)
+        {
+            return Answer<SignDataWithCircleKeyReply>(request.CircleId, null, (host, reply) =>
+            {
+                reply.Signature = Sign(host.GetSettings().PrivateKey, request.Data);
+                return null;
+            });
+        }
+
+        public override Task<GetUserPublicKeyReply> getUserPublicKey(GetUserPublicKeyRequest request, ServerCallContext context)
+        {
+            return Answer<GetUserPublicKeyReply>(null, null, (none, reply) =>
+            {
+                reply.KeyId = PrivAppConfig.DeviceProfileID;
+                reply.PublicKey = PrivAppConfig.PublicKey;
+                return null;
+            });
+        }
+
+        public override Task<SignDataWithUserKeyReply> signDataWithUserKey(SignDataWithUserKeyRequest request, ServerCallContext context)
+        {
+            return Answer<SignDataWithUserKeyReply>(null, null, (none, reply) =>
+            {
+                reply.Signature = Sign(PrivAppConfig.PrivateKey, request.Data);
+                return null;
+            });
+        }
+
+        /// <summary>This device is the one device known here.</summary>
+        public override Task<PkiEncryptReply> pkiEncrypt(PkiEncryptRequest request, ServerCallContext context)
+        {
+            return Answer<PkiEncryptReply>(null, null, (none, reply) =>
+            {
+                if (request.DeviceId != PrivAppConfig.DeviceProfileID)
+                {
+                    return Fail("Device not found.");
+                }
+                reply.EncryptedData = EncryptionCore.EncryptGenAES(PrivAppConfig.PublicKey, request.ToEncrypt);
+                return null;
+            });
+        }
+
+        public override Task<PkiDecryptReply> pkiDecrypt(PkiDecryptRequest request, ServerCallContext context)
+        {
+            return Answer<PkiDecryptReply>(null, null, (none, reply) =>
+            {
+                reply.DecryptedData = EncryptionCore.DecryptGenAES(PrivAppConfig.PrivateKey, request.EncryptedData);
+                return null;
+            });
+        }
+
+        /// <summary>The contents sealed with the topic's key, with the circle and topic to find that key again.</summary>
+        private static string SecureJson(PrivAppHost host, string topicId, string fileName, byte[] data)
+        {
+            var topic = FindTopic(host, topicId);
+            return JsonConvert.SerializeObject(new SealedData { CircleId = host.AppID, TopicId = topic.TopicId, Data = Seal(topic, fileName, data) });
+        }
+
+        private const string CircleFilesPath = "/CircleFiles/";
+        private const string SecureFilesFolder = "SecureFiles";
+
+        /// <summary>Writes a secure file under the data folder and answers its URL under /CircleFiles.</summary>
+        private static string StoreSecureFile(ServerCallContext context, string secureJson)
+        {
+            var fileName = Guid.NewGuid() + ".json";
+            Directory.CreateDirectory(PrivAppConfig.DataFile(SecureFilesFolder));
+            File.WriteAllText(Path.Combine(PrivAppConfig.DataFile(SecureFilesFolder), fileName), secureJson);
+            var request = context.GetHttpContext().Request;
+            return request.Scheme + "://" + request.Host + CircleFilesPath + SecureFilesFolder + "/" + fileName;
+        }
+
+        public override Task<SecureContentsReply> secureContents(SecureContentsRequest request, ServerCallContext context)
+        {
+            return Answer<SecureContentsReply>(request.CircleId, request.TopicId, (host, reply) =>
+            {
+                reply.SecureContentsData = SecureJson(host, request.TopicId, "", Encoding.UTF8.GetBytes(request.Contents));
+                if (request.Store)
+                {
+                    reply.SecureFileUrl = StoreSecureFile(context, reply.SecureContentsData);
+                }
+                return null;
+            });
+        }
+
+        /// <summary>Secures a local file (FileUri), a circle file (FMapId) or Contents.</summary>
+        public override Task<SecureFileReply> secureFile(SecureFileRequest request, ServerCallContext context)
+        {
+            return Answer<SecureFileReply>(request.CircleId, request.TopicId, (host, reply) =>
+            {
+                var fileName = "";
+                byte[] data;
+                if (!string.IsNullOrEmpty(request.FileUri))
+                {
+                    fileName = Path.GetFileName(request.FileUri);
+                    data = File.ReadAllBytes(request.FileUri);
+                }
+                else if (!string.IsNullOrEmpty(request.FMapId))
+                {
+                    var record = host.GetGlobalFileRecordFromFMAP(request.FMapId);
+                    if (record == null)
+                    {
+                        return FileNotFound();
+                    }
+                    host.PrepareChannelFileForReadOnlyView(request.FMapId, false, out var filePath, out _);
+                    fileName = record.FileName;
+                    data = File.ReadAllBytes(filePath);
+                }
+                else
+                {
+                    data = Encoding.UTF8.GetBytes(request.Contents);
+                }
+                reply.SecureFileUrl = StoreSecureFile(context, SecureJson(host, request.TopicId, fileName, data));
+                return null;
+            });
+        }
+
+        /// <summary>Opens SecureFileData, or the secure file at FileUri: a path, or a /CircleFiles/ URL of this service.</summary>
+        public override Task<GetSecureFileContentsReply> getSecureFileContents(GetSecureFileContentsRequest request, ServerCallContext context)
+        {
+            return Answer<GetSecureFileContentsReply>(null, null, (none, reply) =>
+            {
+                var json = request.SecureFileData.ToStringUtf8();
+                if (request.SecureFileData.IsEmpty)
+                {
+                    var index = request.FileUri.IndexOf(CircleFilesPath, StringComparison.OrdinalIgnoreCase);
+                    json = File.ReadAllText(index < 0 ? request.FileUri : PrivAppConfig.DataFile(Uri.UnescapeDataString(request.FileUri.Substring(index + CircleFilesPath.Length))));
+                }
+                var secured = JsonConvert.DeserializeObject<SealedData>(json);
+                var host = FindCircle(secured.CircleId, out var status);
+                if (host == null)
+                {
+                    return status;
+                }
+                status = ValidTopicCheck(host, secured.TopicId);
+                if (!status.Result)
+                {
+                    return status;
+                }
+                var contents = Unseal(FindTopic(host, secured.TopicId), secured.Data);
+                reply.SecureFileInfo = new FileInfo { FileName = contents.FileName, FileSize = contents.Data.Length };
+                reply.FileData = ByteString.CopyFrom(contents.Data);
+                return null;
+            });
+        }
+
+        private static string ServiceKey(int serviceId, string name)
+        {
+            return serviceId + "/" + name;
+        }
+
+        public override Task<StoreTokenReply> storeToken(StoreTokenRequest request, ServerCallContext context)
+        {
+            return Answer<StoreTokenReply>(request.CircleId, null, (host, reply) =>
+            {
+                host.GetSettings().ServiceTokens[ServiceKey(request.ServiceId, request.TokenName)] = request.TokenJson;
+                host.Save();
+                return null;
+            });
+        }
+
+        public override Task<ConfigureServiceReply> configureService(ConfigureServiceRequest request, ServerCallContext context)
+        {
+            return Answer<ConfigureServiceReply>(request.CircleId, null, (host, reply) =>
+            {
+                host.GetSettings().ServiceConfigurations[ServiceKey(request.ServiceId, request.InstanceName)] = request.ServiceConfigurationJson;
+                host.Save();
+                return null;
+            });
+        }
+
+        /// <summary>The stored token for a configured instance of the service.</summary>
+        public override Task<LogintoServiceReply> logintoService(LogintoServiceRequest request, ServerCallContext context)
+        {
+            return Answer<LogintoServiceReply>(request.CircleId, null, (host, reply) =>
+            {
+                if (!host.GetSettings().ServiceConfigurations.ContainsKey(ServiceKey(request.ServiceId, request.InstanceName)))
+                {
+                    return Fail("The service instance is not configured.");
+                }
+                if (!host.GetSettings().ServiceTokens.TryGetValue(ServiceKey(request.ServiceId, request.TokenName), out var token))
+                {
+                    return Fail("The token is not stored.");
+                }
+                reply.ServiceReturn = token;
                 return null;
             });
         }

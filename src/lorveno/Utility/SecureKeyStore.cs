@@ -104,6 +104,17 @@ namespace lorveno.Utility
             return "";
         }
 
+        public bool DeleteKey(string key)
+        {
+            var store = GetStore(_privateKey, _storeFile);
+            if (!store.Remove(key))
+            {
+                return false;
+            }
+            SaveStore(store, _publicKey, _storeFile);
+            return true;
+        }
+
         public List<string> GetKeys()
         {
             var store = GetStore(_privateKey, _storeFile);
