@@ -5,6 +5,9 @@ using System.Text;
 using System.Text.Json;
 using lorveno;
 using lorveno.Services;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using PAClientShared;
 using Xunit;
@@ -23,12 +26,16 @@ public class ServiceFixture : IDisposable
     public readonly string DataFolder = Directory.CreateTempSubdirectory("rentazo-").FullName;
     public readonly string Token = MakeToken(DateTime.UtcNow.AddMinutes(-5), DateTime.UtcNow.AddHours(1));
     public readonly HttpClient Http = new() { BaseAddress = new Uri("http://127.0.0.1:31415") };
+    /// <summary>The identity of the last request, as the authentication handler made it.</summary>
+    public ClaimsPrincipal LastUser;
     private readonly IHost host;
 
     public ServiceFixture()
     {
         Logging.Logger = new MinLogging();
-        host = Program.CreateHostBuilder(new[] { "--DataFolder=" + DataFolder, "--LogHost=127.0.0.1" }).Build();
+        host = Program.CreateHostBuilder(new[] { "--DataFolder=" + DataFolder, "--LogHost=127.0.0.1" })
+            .ConfigureServices(services => services.AddSingleton<IStartupFilter>(new CaptureUser(this)))
+            .Build();
         host.Start();
         ReturnStatus status;
         while (CircleApiService.FindCircle("", out status) == null && status.ErrorCode == (int)CircleConstants.ErrocCodes.CircleNotInitilized)
@@ -92,6 +99,33 @@ public class ServiceFixture : IDisposable
     public async Task<string> NewTopic(string circleId, string name = "Topic")
     {
         return (await Ok("createTopic", new { CircleId = circleId, TopicName = name, TopicDescription = name + " description" })).GetProperty("TopicId").GetString();
+    }
+
+    private class CaptureUser : IStartupFilter
+    {
+        private readonly ServiceFixture fixture;
+
+        public CaptureUser(ServiceFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        public Action<IApplicationBuilder> Configure(Action<IApplicationBuilder> next)
+        {
+            return app =>
+            {
+                app.Use((context, call) =>
+                {
+                    context.Response.OnStarting(() =>
+                    {
+                        fixture.LastUser = context.User;
+                        return Task.CompletedTask;
+                    });
+                    return call();
+                });
+                next(app);
+            };
+        }
     }
 
     public void Dispose()

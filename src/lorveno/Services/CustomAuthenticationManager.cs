@@ -239,7 +239,8 @@ namespace lorveno.Services
 
         /// <summary>
         /// Posts JSON with the app key, token, device profile ID, current API counts, machine name
-        /// and user ID to TokenService.ValidateTokenURL.
+        /// and logon ID (the user ID, or the device profile ID while the user ID is the empty GUID)
+        /// to TokenService.ValidateTokenURL.
         /// </summary>
         private bool CheckTokenSecretFromServiceAzure(string appKey, string token)
         {
@@ -257,7 +258,7 @@ namespace lorveno.Services
                     logonID = PrivAppConfig.Settings.DeviceProfileID;
                 }
 
-                var d = new h<string, string, string, Dictionary<string, uint>, string, string>(appKey, token, PrivAppConfig.DeviceProfileID, api, Environment.MachineName, PrivAppConfig.Settings.UserID);
+                var d = new h<string, string, string, Dictionary<string, uint>, string, string>(appKey, token, PrivAppConfig.DeviceProfileID, api, Environment.MachineName, logonID);
                 var client = new HttpClient();
 
                 HttpContent content = new StringContent(JsonConvert.SerializeObject(d), Encoding.UTF8, "application/json");//CONTENT-TYPE header
