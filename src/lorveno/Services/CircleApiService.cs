@@ -116,6 +116,7 @@ namespace lorveno.Services
             {
                 try
                 {
+                    // a call without a circle shares nothing to lock
                     lock (host ?? new object())
                     {
                         status = body(host, reply) ?? status;
@@ -135,7 +136,7 @@ namespace lorveno.Services
         {
             return Answer<UploadFileReply>(request.CircleId, request.TopicId, (host, reply) =>
             {
-                host.AddFile(request.TopicId, request.FileName, request.Description, host.GetSettings().CreatingProfile, filePath);
+                host.AddFile(request.TopicId, request.FileName, request.Description, Me(host).ProfileId, filePath);
                 return null;
             });
         }
@@ -522,7 +523,7 @@ namespace lorveno.Services
                 {
                     return FileNotFound();
                 }
-                var ret = new MessagesPCL.dtoResult();
+                var ret = new dtoResult();
                 if (!host.EnsureFileAvailableLocally(ret, record, true))
                 {
                     return new ReturnStatus { Result = true, ErrorCode = (int)ErrocCodes.NotAvailableDownloadStarted, Message = "Download started" };
