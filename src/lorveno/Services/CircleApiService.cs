@@ -263,7 +263,7 @@ namespace lorveno.Services
                     Description = request.TopicDescription,
                     IsPrivate = request.IsPrivate,
                     Joined = true,
-                    Key = Convert.ToBase64String(RandomNumberGenerator.GetBytes(32)),
+                    Key = Convert.ToBase64String(Helpers.GenerateAes256KeyForCircleAccess()),
                     Members = { Me(host).ProfileId }
                 };
                 host.GetSettings().Topics.Add(topic);
