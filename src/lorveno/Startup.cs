@@ -126,16 +126,6 @@ namespace lorveno
                 throw;
             }
 
-            PhysicalFileProvider fileProvider = new PhysicalFileProvider(basePath);
-
-            app.UseStaticFiles(
-                new StaticFileOptions
-                {
-                    FileProvider = fileProvider,
-                    RequestPath = new PathString("/CircleFiles")
-                }
-                );
-
             app.UseRouting();
             app.UseCors(x => x
                 .AllowAnyOrigin()
@@ -145,6 +135,24 @@ namespace lorveno
 
             app.UseAuthentication();
             app.UseAuthorization();
+
+            // the data folder is private: its files go only to a caller that passed authentication
+            app.UseWhen(context => context.Request.Path.StartsWithSegments("/CircleFiles") && context.User.Identity?.IsAuthenticated != true,
+                denied => denied.Run(context =>
+                {
+                    context.Response.StatusCode = StatusCodes.Status401Unauthorized;
+                    return Task.CompletedTask;
+                }));
+
+            PhysicalFileProvider fileProvider = new PhysicalFileProvider(basePath);
+
+            app.UseStaticFiles(
+                new StaticFileOptions
+                {
+                    FileProvider = fileProvider,
+                    RequestPath = new PathString("/CircleFiles")
+                }
+                );
 
             var wso = new WebSocketOptions
             {

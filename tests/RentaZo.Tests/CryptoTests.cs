@@ -87,7 +87,11 @@ public class CryptoTests
         var topicId = await service.NewTopic(circleId);
         var url = (await service.Ok("secureContents", new { CircleId = circleId, TopicId = topicId, Contents = "stored secret", Store = true })).GetProperty("SecureFileUrl").GetString();
 
-        var secureFile = await service.Http.GetByteArrayAsync(url);
+        Assert.Equal(System.Net.HttpStatusCode.Unauthorized, (await service.Http.GetAsync(url)).StatusCode);
+        var get = new HttpRequestMessage(HttpMethod.Get, url);
+        get.Headers.Add("x-circle-appkey", ServiceFixture.AppKey);
+        get.Headers.Add("Authorization", "Bearer " + service.Token);
+        var secureFile = await (await service.Http.SendAsync(get)).EnsureSuccessStatusCode().Content.ReadAsByteArrayAsync();
         var fromData = await service.Ok("getSecureFileContents", new { SecureFileData = secureFile });
         var fromUrl = await service.Ok("getSecureFileContents", new { FileUri = url });
 
