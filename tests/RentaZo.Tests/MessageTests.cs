@@ -112,7 +112,9 @@ public class MessageTests
     [Fact]
     public async Task LoginWithCircleRelaysTheReplyOfTheCallersOwnSocket()
     {
+        var noProcess = new OpenWebSocket();
         Assert.Equal((int)lorveno.CircleConstants.ErrocCodes.CircleTrayNotRunning, ServiceFixture.ErrorCode(await service.Call("loginWithCircle", new { Url = "https://login.example/start" })));
+        WebSocketsManager.OpenedWebSockets.TryRemove(noProcess.RandomGuid, out _);
         using var socket = await OpenSocket(service.Token);
         await WaitForOpenSockets(1);
 
@@ -122,6 +124,11 @@ public class MessageTests
 
         Assert.Equal(("Auth", "https://login.example/start"), (auth.GetProperty("Type").GetString(), auth.GetProperty("Url").GetString()));
         Assert.Equal("https://app.example/done", (await call).GetProperty("RedirUrl").GetString());
+
+        // a socket closed before it replies answers nothing, not its earlier reply
+        var unanswered = service.Call("loginWithCircle", new { Url = "https://login.example/again" });
+        await ReceiveJson(socket);
         await Close(socket);
+        Assert.Equal((int)lorveno.CircleConstants.ErrocCodes.CircleTrayNotRunning, ServiceFixture.ErrorCode(await unanswered.WaitAsync(TimeSpan.FromSeconds(10))));
     }
 }

@@ -104,6 +104,8 @@ public class WebSocketsManager
         foreach (var openWebsocket in OpenedWebSockets)
         {
             var process = openWebsocket.Value.Process;
+            if (process == null || openWebsocket.Value.User == null)
+                continue;
 
             log.Info("Checking " + process.MainModule.ModuleName);
 
@@ -133,6 +135,8 @@ public class OpenWebSocket
 {
     private static IPALog? m_log = null;
     private static IPALog log => m_log ??= Logging.GetClassLogger("");
+
+    private static readonly TimeSpan ReplyTimeout = TimeSpan.FromMinutes(2);
 
     private DateTime _lastMessageReceivedTime;
     private string? _lastMessageReceived;
@@ -197,11 +201,11 @@ public class OpenWebSocket
             log.Error(ex.Message);
         }
 
-        while (_lastMessageReceivedTime <= sendTime)
+        while (_lastMessageReceivedTime <= sendTime && WebSocket.State == WebSocketState.Open && DateTime.UtcNow - sendTime < ReplyTimeout)
         {
-            Thread.Sleep(100);
+            await Task.Delay(100);
         }
-        return _lastMessageReceived;
+        return _lastMessageReceivedTime > sendTime ? _lastMessageReceived : "";
     }
 }
 
