@@ -32,6 +32,12 @@ public class CryptoTests
         await service.Ok("deleteKey", new { CircleId = circleId, TopicId = first, KeyName = "a" });
         Assert.Equal(new[] { "b" }, (await service.Ok("enumKeys", new { CircleId = circleId, TopicId = first })).GetProperty("Keys").EnumerateArray().Select(k => k.GetString()));
         ServiceFixture.ErrorCode(await service.Call("deleteKey", new { CircleId = circleId, TopicId = first, KeyName = "a" }));
+
+        // a store that cannot be read is not overwritten with an empty one
+        var storeFile = Path.Combine(service.DataFolder, "keyvalue." + circleId + "." + second);
+        File.WriteAllText(storeFile, "unreadable");
+        ServiceFixture.ErrorCode(await service.Call("addValue", new { CircleId = circleId, TopicId = second, KeyName = "d", Value = "4" }));
+        Assert.Equal("unreadable", File.ReadAllText(storeFile));
     }
 
     [Fact]

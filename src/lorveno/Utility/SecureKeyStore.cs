@@ -60,6 +60,7 @@ namespace lorveno.Utility
                 catch (Exception ex)
                 {
                     EH.StdLogException(log, ex);
+                    throw;
                 }
             }
             return store;
@@ -79,6 +80,7 @@ namespace lorveno.Utility
             catch (Exception ex)
             {
                 EH.StdLogException(log, ex);
+                throw;
             }
         }
 
