@@ -129,7 +129,7 @@ return memoryStream.ToArray();
 
 public byte[] Unprotect(byte[] encrypted)
 {
-if (encrypted.Length < 50)
+if (encrypted.Length < 16)
 return encrypted;
 
 string str = "11111111-2222-3333-4444-555555555555";

@@ -40,6 +40,8 @@ public class CircleTests
         ClientShared.Instance.StartUp(typeof(AzureFileXferAndTopicSubMobile), typeof(AzureFileXferAndTopicSubMobile), null, typeof(ProtectData));
         Assert.Equal("Kept", (await FindCircle(kept)).GetProperty("CircleName").GetString());
         Assert.Equal(JsonValueKind.Undefined, (await FindCircle(deleted)).ValueKind);
+        // state short enough to give one to three cipher blocks comes back too
+        Assert.Equal("{}", System.Text.Encoding.UTF8.GetString(new ProtectData().Unprotect(new ProtectData().Protect("{}"u8.ToArray()))));
     }
 
     [Fact]
