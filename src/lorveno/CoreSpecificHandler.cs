@@ -93,7 +93,7 @@ namespace lorveno
             {
                 errorMsg = "";
                 log.InfoFormat("{0} starting {1}", (new StackFrame()).GetMethod().Name, fullPath);
-                System.Diagnostics.Process.Start(fullPath);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(fullPath) { UseShellExecute = true });
                 return true;
             }
             catch (Exception e)
@@ -179,7 +179,7 @@ namespace lorveno
 
         public bool GenerateRSAKeys(out string privateKey, out string publicKey)
         {
-            System.Security.Cryptography.RSACryptoServiceProvider rsa = new System.Security.Cryptography.RSACryptoServiceProvider(2048);
+            using System.Security.Cryptography.RSACryptoServiceProvider rsa = new System.Security.Cryptography.RSACryptoServiceProvider(2048);
             publicKey = rsa.ToXmlString(false);
             privateKey = rsa.ToXmlString(true);
             return true;

@@ -12,7 +12,9 @@ namespace RentaZo.Controllers
         public IActionResult Upload(List<IFormFile> files)
         {
             var json = Request.Form["request"];
-            var request = Newtonsoft.Json.JsonConvert.DeserializeObject<UploadFileRequest>(json);
+            UploadFileRequest request = null;
+            try { request = Newtonsoft.Json.JsonConvert.DeserializeObject<UploadFileRequest>(json.ToString()); }
+            catch (Newtonsoft.Json.JsonException) { }
 
             if (request == null)
                 return BadRequest("Bad Json for Request.");

@@ -279,8 +279,9 @@ namespace lorveno.Services
         }
 
         /// <summary>
-        /// Fails on zero matches or more than one. Returns success with no StringData1 while a
-        /// download is pending. Otherwise StringData1 holds the file text.
+        /// Fails on zero matches or more than one, or when the read-only view cannot be made.
+        /// Returns success with no StringData1 while a download is pending. Otherwise StringData1
+        /// holds the file text.
         /// </summary>
         private dtoResult GetTxtFileByName(PrivAppHost host, string topicId, string filename)
         {
@@ -314,6 +315,10 @@ namespace lorveno.Services
             bool opensplit;
             // The text is read from the path this read-only view call returns.
             inner_result = host.PrepareChannelFileForReadOnlyView(foundFile.FmapID, false, out fullPath, out opensplit);
+            if (inner_result.Result == false)
+            {
+                return inner_result;
+            }
 
             ret.StringData1 = File.ReadAllText(fullPath);
             ret.Succeeded("");

@@ -83,9 +83,8 @@ namespace lorveno.Utility
                 WindowsIdentity identity = WindowsIdentity.GetCurrent();
                 if (identity != null)
                 {
-                    string currentUser = identity.Name;
-                    string localSystem = "NT AUTHORITY\\SYSTEM";
-                    return string.Equals(currentUser, localSystem, StringComparison.OrdinalIgnoreCase);
+                    // the SID, not the account name, which Windows localises
+                    return identity.IsSystem;
                 }
             }
 
