@@ -259,7 +259,7 @@ namespace lorveno.Services
                 }
 
                 var d = new h<string, string, string, Dictionary<string, uint>, string, string>(appKey, token, PrivAppConfig.DeviceProfileID, api, Environment.MachineName, logonID);
-                var client = new HttpClient();
+                using var client = new HttpClient();
 
                 HttpContent content = new StringContent(JsonConvert.SerializeObject(d), Encoding.UTF8, "application/json");//CONTENT-TYPE header
 
@@ -280,6 +280,7 @@ namespace lorveno.Services
                 }
                 // The body is read whatever the HTTP status. An empty body returns false.
                 var reply = response.Content.ReadAsStringAsync().Result; 
+                response.Dispose();
 
                 if (string.IsNullOrEmpty((reply)))
                 {
