@@ -2,7 +2,7 @@ namespace lorveno
 {
     public class CircleConstants
     {
-        public enum ErrocCodes
+        public enum ErrorCodes
         {
             NoError = 0,
             CircleNotInitilized = 1,

@@ -48,7 +48,7 @@ public class CircleTests
     public async Task AnEmptyNameOrAnUnknownCircleIsAnError()
     {
         ServiceFixture.ErrorCode(await service.Call("createCircle", new { CircleName = "" }));
-        Assert.Equal((int)ErrocCodes.CircleNotFound, ServiceFixture.ErrorCode(await service.Call("enumTopics", new { CircleId = "no-such-circle" })));
+        Assert.Equal((int)ErrorCodes.CircleNotFound, ServiceFixture.ErrorCode(await service.Call("enumTopics", new { CircleId = "no-such-circle" })));
     }
 
     [Fact]
@@ -77,10 +77,10 @@ public class CircleTests
         var circleId = await service.NewCircle();
         var topicId = await service.NewTopic(circleId);
 
-        Assert.Equal((int)ErrocCodes.TopicNotFound, ServiceFixture.ErrorCode(await service.Call("joinTopic", new { CircleId = circleId, TopicId = new[] { topicId, "no-such-topic" } })));
-        Assert.Equal((int)ErrocCodes.TopicNotFound, ServiceFixture.ErrorCode(await service.Call("updateTopic", new { CircleId = circleId, TopicId = "no-such-topic", Name = "x" })));
-        Assert.Equal((int)ErrocCodes.MasterProfileNotFound, ServiceFixture.ErrorCode(await service.Call("addMemberToTopic", new { CircleId = circleId, TopicId = topicId, MemberId = "stranger" })));
-        Assert.Equal((int)ErrocCodes.MasterProfileNotFound, ServiceFixture.ErrorCode(await service.Call("removeMember", new { CircleId = circleId, MemberId = "stranger" })));
+        Assert.Equal((int)ErrorCodes.TopicNotFound, ServiceFixture.ErrorCode(await service.Call("joinTopic", new { CircleId = circleId, TopicId = new[] { topicId, "no-such-topic" } })));
+        Assert.Equal((int)ErrorCodes.TopicNotFound, ServiceFixture.ErrorCode(await service.Call("updateTopic", new { CircleId = circleId, TopicId = "no-such-topic", Name = "x" })));
+        Assert.Equal((int)ErrorCodes.MasterProfileNotFound, ServiceFixture.ErrorCode(await service.Call("addMemberToTopic", new { CircleId = circleId, TopicId = topicId, MemberId = "stranger" })));
+        Assert.Equal((int)ErrorCodes.MasterProfileNotFound, ServiceFixture.ErrorCode(await service.Call("removeMember", new { CircleId = circleId, MemberId = "stranger" })));
         ServiceFixture.ErrorCode(await service.Call("revokeDevice", new { CircleId = circleId, DeviceId = "other-device" }));
     }
 
@@ -101,7 +101,7 @@ public class CircleTests
         Assert.True(device.GetProperty("IsCurrentDevice").GetBoolean());
 
         await service.Ok("revokeDevice", new { CircleId = circleId, DeviceId = PrivAppConfig.DeviceProfileID });
-        Assert.Equal((int)ErrocCodes.CircleNotFound, ServiceFixture.ErrorCode(await service.Call("whoAmI", new { CircleId = circleId })));
+        Assert.Equal((int)ErrorCodes.CircleNotFound, ServiceFixture.ErrorCode(await service.Call("whoAmI", new { CircleId = circleId })));
     }
 
     [Fact]

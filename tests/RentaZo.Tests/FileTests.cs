@@ -71,9 +71,9 @@ public class FileTests
     {
         var circleId = await service.NewCircle();
 
-        Assert.Equal((int)ErrocCodes.FileNotFound, ServiceFixture.ErrorCode(await service.Call("downloadFile", new { CircleId = circleId, FmapId = "no-such-file" })));
+        Assert.Equal((int)ErrorCodes.FileNotFound, ServiceFixture.ErrorCode(await service.Call("downloadFile", new { CircleId = circleId, FmapId = "no-such-file" })));
         var check = await service.Http.GetFromJsonAsync<JsonElement>($"/api/File/CheckDownloadFile?CircleId={circleId}&FmapId=no-such-file");
-        Assert.Equal((int)ErrocCodes.FileNotFound, check.GetProperty("Status").GetProperty("ErrorCode").GetInt32());
+        Assert.Equal((int)ErrorCodes.FileNotFound, check.GetProperty("Status").GetProperty("ErrorCode").GetInt32());
         Assert.Equal(HttpStatusCode.BadRequest, (await service.Http.GetAsync($"/api/File/DownloadFile?CircleId={circleId}&FmapId=no-such-file")).StatusCode);
     }
 }

@@ -113,7 +113,7 @@ public class MessageTests
     public async Task LoginWithCircleRelaysTheReplyOfTheCallersOwnSocket()
     {
         var noProcess = new OpenWebSocket();
-        Assert.Equal((int)lorveno.CircleConstants.ErrocCodes.CircleTrayNotRunning, ServiceFixture.ErrorCode(await service.Call("loginWithCircle", new { Url = "https://login.example/start" })));
+        Assert.Equal((int)lorveno.CircleConstants.ErrorCodes.CircleTrayNotRunning, ServiceFixture.ErrorCode(await service.Call("loginWithCircle", new { Url = "https://login.example/start" })));
         WebSocketsManager.OpenedWebSockets.TryRemove(noProcess.RandomGuid, out _);
         using var socket = await OpenSocket(service.Token);
         await WaitForOpenSockets(1);
@@ -129,6 +129,6 @@ public class MessageTests
         var unanswered = service.Call("loginWithCircle", new { Url = "https://login.example/again" });
         await ReceiveJson(socket);
         await Close(socket);
-        Assert.Equal((int)lorveno.CircleConstants.ErrocCodes.CircleTrayNotRunning, ServiceFixture.ErrorCode(await unanswered.WaitAsync(TimeSpan.FromSeconds(10))));
+        Assert.Equal((int)lorveno.CircleConstants.ErrorCodes.CircleTrayNotRunning, ServiceFixture.ErrorCode(await unanswered.WaitAsync(TimeSpan.FromSeconds(10))));
     }
 }

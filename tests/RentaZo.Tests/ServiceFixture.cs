@@ -38,7 +38,7 @@ public class ServiceFixture : IDisposable
             .Build();
         host.Start();
         ReturnStatus status;
-        while (CircleApiService.FindCircle("", out status) == null && status.ErrorCode == (int)CircleConstants.ErrocCodes.CircleNotInitilized)
+        while (CircleApiService.FindCircle("", out status) == null && status.ErrorCode == (int)CircleConstants.ErrorCodes.CircleNotInitilized)
         {
             Thread.Sleep(50);
         }

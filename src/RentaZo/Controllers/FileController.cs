@@ -128,7 +128,7 @@ namespace RentaZo.Controllers
             if (record == null)
             {
                 reply.Status.Result = false;
-                reply.Status.ErrorCode = (int)CircleConstants.ErrocCodes.FileNotFound;
+                reply.Status.ErrorCode = (int)CircleConstants.ErrorCodes.FileNotFound;
                 reply.Status.Message = "Circle file not found.";
                 return Ok(reply);
             }
@@ -138,7 +138,7 @@ namespace RentaZo.Controllers
             if (!isAvail)
             {
                 reply.Status.Result = true;
-                reply.Status.ErrorCode = (int)CircleConstants.ErrocCodes.NotAvailableDownloadStarted;
+                reply.Status.ErrorCode = (int)CircleConstants.ErrorCodes.NotAvailableDownloadStarted;
                 reply.Status.Message = "Download started";
                 return Ok(reply);
             }

@@ -55,14 +55,14 @@ namespace lorveno.Services
             return new ReturnStatus { Result = true };
         }
 
-        private static ReturnStatus Fail(ErrocCodes code, string message)
+        private static ReturnStatus Fail(ErrorCodes code, string message)
         {
             return new ReturnStatus { Result = false, ErrorCode = (int)code, Message = message };
         }
 
         private static ReturnStatus Fail(string message)
         {
-            return Fail(ErrocCodes.NoError, message);
+            return Fail(ErrorCodes.NoError, message);
         }
 
         public static PrivAppHost FindCircle(string circleId, out ReturnStatus status)
@@ -74,11 +74,11 @@ namespace lorveno.Services
             }
             else if (!runORama.AllDone)
             {
-                status = Fail(ErrocCodes.CircleNotInitilized, "The circles are not loaded yet.");
+                status = Fail(ErrorCodes.CircleNotInitilized, "The circles are not loaded yet.");
             }
             else
             {
-                status = Fail(ErrocCodes.CircleNotFound, "Circle not found.");
+                status = Fail(ErrorCodes.CircleNotFound, "Circle not found.");
             }
             return host;
         }
@@ -90,7 +90,7 @@ namespace lorveno.Services
 
         public static ReturnStatus ValidTopicCheck(PrivAppHost host, string topicId)
         {
-            return FindTopic(host, topicId) != null ? Ok() : Fail(ErrocCodes.TopicNotFound, "Topic not found.");
+            return FindTopic(host, topicId) != null ? Ok() : Fail(ErrorCodes.TopicNotFound, "Topic not found.");
         }
 
         /// <summary>
@@ -293,7 +293,7 @@ namespace lorveno.Services
                 var topics = topicIds.Select(id => FindTopic(host, id)).ToList();
                 if (topics.Contains(null))
                 {
-                    return Fail(ErrocCodes.TopicNotFound, "Topic not found.");
+                    return Fail(ErrorCodes.TopicNotFound, "Topic not found.");
                 }
                 topics.ForEach(t => t.Joined = joined);
                 host.Save();
@@ -318,7 +318,7 @@ namespace lorveno.Services
             {
                 if (!host.GetSettings().Members.Any(m => m.ProfileId == memberId))
                 {
-                    return Fail(ErrocCodes.MasterProfileNotFound, "Member not found in the circle.");
+                    return Fail(ErrorCodes.MasterProfileNotFound, "Member not found in the circle.");
                 }
                 var members = FindTopic(host, topicId).Members;
                 members.Remove(memberId);
@@ -403,7 +403,7 @@ namespace lorveno.Services
             {
                 if (request.MemberId != Me(host).ProfileId)
                 {
-                    return Fail(ErrocCodes.MasterProfileNotFound, "Member not found in the circle.");
+                    return Fail(ErrorCodes.MasterProfileNotFound, "Member not found in the circle.");
                 }
                 host.LeaveCircle();
                 return null;
@@ -478,7 +478,7 @@ namespace lorveno.Services
 
         private static ReturnStatus FileNotFound()
         {
-            return Fail(ErrocCodes.FileNotFound, "File not found.");
+            return Fail(ErrorCodes.FileNotFound, "File not found.");
         }
 
         private static FileInfo ToFileInfo(FileRecord record)
@@ -526,7 +526,7 @@ namespace lorveno.Services
                 var ret = new dtoResult();
                 if (!host.EnsureFileAvailableLocally(ret, record, true))
                 {
-                    return new ReturnStatus { Result = true, ErrorCode = (int)ErrocCodes.NotAvailableDownloadStarted, Message = "Download started" };
+                    return new ReturnStatus { Result = true, ErrorCode = (int)ErrorCodes.NotAvailableDownloadStarted, Message = "Download started" };
                 }
                 ret = host.PrepareChannelFileForReadOnlyView(request.FmapId, false, out var filePath, out _);
                 if (!ret.Result)
@@ -670,7 +670,7 @@ namespace lorveno.Services
                 {
                     reply.RedirUrl = WebSocketsManager.SendLoginWithCircle(request.Url, caller.ProcessInfo.MainModule.ModuleName, caller.Owner).Result;
                 }
-                return string.IsNullOrEmpty(reply.RedirUrl) ? Fail(ErrocCodes.CircleTrayNotRunning, "No websocket of the calling program is open.") : null;
+                return string.IsNullOrEmpty(reply.RedirUrl) ? Fail(ErrorCodes.CircleTrayNotRunning, "No websocket of the calling program is open.") : null;
             });
         }
 
