@@ -53,9 +53,9 @@ public class WebSocketController : ControllerBase
             receivedMessage = true;
 
             var receivedJson = Encoding.UTF8.GetString(buffer, 0, result.Count);
-            dynamic jsonseras = JObject.Parse(receivedJson);
-            string token = jsonseras.token;
-            string appKey = jsonseras.appKey;
+            dynamic authMessage = JObject.Parse(receivedJson);
+            string token = authMessage.token;
+            string appKey = authMessage.appKey;
 
             if (string.IsNullOrEmpty(token) || string.IsNullOrEmpty(appKey))
             {

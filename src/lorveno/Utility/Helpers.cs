@@ -114,19 +114,19 @@ namespace lorveno.Utility
             if (string.IsNullOrEmpty(text) || string.IsNullOrEmpty(pass))
             { return null; }
 
-            RijndaelManaged _RinjdaelCipher = new RijndaelManaged();
-            _RinjdaelCipher.KeySize = 256;
-            _RinjdaelCipher.BlockSize = 128;
-            _RinjdaelCipher.Padding = PaddingMode.PKCS7;
-            _RinjdaelCipher.Mode = CipherMode.CBC;
-            _RinjdaelCipher.Key = Encoding.UTF8.GetBytes(pass.Substring(0, 32));
-            _RinjdaelCipher.IV = Encoding.UTF8.GetBytes(pass.Substring(0, 16));
+            RijndaelManaged rijndaelCipher = new RijndaelManaged();
+            rijndaelCipher.KeySize = 256;
+            rijndaelCipher.BlockSize = 128;
+            rijndaelCipher.Padding = PaddingMode.PKCS7;
+            rijndaelCipher.Mode = CipherMode.CBC;
+            rijndaelCipher.Key = Encoding.UTF8.GetBytes(pass.Substring(0, 32));
+            rijndaelCipher.IV = Encoding.UTF8.GetBytes(pass.Substring(0, 16));
 
-            ICryptoTransform _Encryptor = _RinjdaelCipher.CreateEncryptor(_RinjdaelCipher.Key, _RinjdaelCipher.IV);
+            ICryptoTransform encryptor = rijndaelCipher.CreateEncryptor(rijndaelCipher.Key, rijndaelCipher.IV);
 
             byte[] toEncrypt = Encoding.UTF8.GetBytes(text);
 
-            string encText = Convert.ToBase64String(_Encryptor.TransformFinalBlock(toEncrypt, 0, toEncrypt.Length));
+            string encText = Convert.ToBase64String(encryptor.TransformFinalBlock(toEncrypt, 0, toEncrypt.Length));
             return encText;
         }
 
