@@ -115,14 +115,12 @@ namespace lorveno
 
         public byte[] GetDefaultAvatarBytes()
         {
-            byte[] buf = null;
-            return (buf);
+            return null;
         }
 
         string PAClientShared.IPlatformSpecific.GetMD5ImagePath(string mpfID, PrivAppHost host)
         {
-            String fileName = String.Empty;
-            return (fileName);
+            return String.Empty;
         }
         byte[] PAClientShared.IPlatformSpecific.ResizeImageIfTooBigConvertToJpg(byte[] imgBytes, int widthThreshold, int heightThreshold)
         {
@@ -158,8 +156,7 @@ namespace lorveno
 
         public List<string> FilesToDelete()
         {
-            var toReturn = new List<string>();
-            return (toReturn);
+            return new List<string>();
         }
 
         public DevicePlatform GetPlatform()

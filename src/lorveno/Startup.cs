@@ -82,7 +82,7 @@ namespace lorveno
             services.AddAuthorization();
 
             services.AddAuthentication("Basic")
-                    .AddScheme<BasicAuthenticationOptions, CustomAuthenticationHandler>("Basic", null); ;
+                    .AddScheme<BasicAuthenticationOptions, CustomAuthenticationHandler>("Basic", null);
 
             services.AddSingleton<ICustomAuthenticationManager, CustomAuthenticationManager>();
             services.AddGrpcHttpApi();

@@ -43,7 +43,7 @@ namespace lorveno.Controllers
             set
             {
                 windowCredentials = value;
-                var task = Task.Delay(autoClearDelay).ContinueWith(_ =>
+                Task.Delay(autoClearDelay).ContinueWith(_ =>
                 {
                     windowCredentials = null;
                 });
@@ -138,8 +138,7 @@ namespace lorveno.Controllers
                             QRCoder.QRCodeGenerator.ECCLevel.Q);
                     var b = new QRCoder.BitmapByteQRCode(qrcode);
                     // Each QR module is drawn 3 pixels wide.
-                    byte[] bytes = b.GetGraphic(3);
-                    fileContent = bytes;
+                    fileContent = b.GetGraphic(3);
                 }
                 catch (Exception exc)
                 {

@@ -53,8 +53,7 @@ namespace lorveno.Services
                 log.Info("Assembly path: " + assemblyPath);
             }
             var assy = AssemblyLoadContext.Default.LoadFromAssemblyPath(assemblyPath);
-            var type = assy.GetType(sc.Type);
-            return type;
+            return assy.GetType(sc.Type);
         }
         public void LoadFromJson(string jsonFilePath)
         {

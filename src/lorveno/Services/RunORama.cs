@@ -50,8 +50,7 @@ namespace lorveno.Services
             ClientShared.Instance.ApplicationSpecific = new CoreAppSpecific();
 
 
-            var s = BasePersistedJson.LoadJsonObject<ClientSettings>();
-            PrivAppConfig.Settings = s;
+            PrivAppConfig.Settings = BasePersistedJson.LoadJsonObject<ClientSettings>();
             // DateTime.MinValue means the creation time was never set. It is stamped and saved
             // once, so later runs keep the first value.
             if (PrivAppConfig.Settings.CreationUTC == DateTime.MinValue)
@@ -200,8 +199,6 @@ namespace lorveno.Services
         /// </summary>
         private void FileMapUpdated(object sender, EventArgs e)
         {
-            var ne = (FileMapUpdatedEventArgs)e;
-
             if (FileListUpdated != null)
             {
                 FileListUpdated.Invoke(sender, e);
@@ -240,7 +237,7 @@ namespace lorveno.Services
 
                         // The circle is dropped from settings at once, before the background stop
                         // and delete.
-                        bool settingsCirclesRemove = PrivAppConfig.RemoveCircle(evt.AppID);
+                        PrivAppConfig.RemoveCircle(evt.AppID);
 
                         // Runs on a background task so this handler does not block for the
                         // 10-second wait.
